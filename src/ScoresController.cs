@@ -1,0 +1,81 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScoresController : MonoBehaviour
+{
+    public Text Scores;
+    public Text Resuolt;
+    public Text Max;
+    public int ScoresNow;
+    public int OneCoinIs = 10;
+    public int OneChestIs = 100;
+    public int TutorCoins = 10;
+    public int TutorChest = 100;
+    public float MyFloat;
+    private float _DELTA = 100;
+    public float ScoreSpeed = 0.1f;
+    public Transform Player;
+    public GameObject CoinInd;
+    public GameObject ChestInd;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void FixedUpdate()
+    {
+        // The shown score moves toward ScoresNow by _DELTA * ScoreSpeed per physics step; after a
+        // coin with defaults that is 10 * 0.1 = 1 point per step.
+        MyFloat = Mathf.MoveTowards(MyFloat, (float)ScoresNow, _DELTA * ScoreSpeed);
+        Scores.text = MyFloat + "";
+        Max.text = PlayerPrefs.GetInt("Scores").ToString();
+        Resuolt.text = MyFloat + "";
+    }
+
+    public void AddScoresWhenCoin()
+    {
+        // Tutorial pickups add their own amounts, while the popup text and _DELTA use OneCoinIs.
+        if (MenuScript.Instance.State == MenuScript.MenuState.Tutorial)
+        {
+            ScoresNow += TutorCoins;
+        }
+        else
+        {
+            ScoresNow += OneCoinIs;
+        }
+
+        // The best score is written on each pickup that beats it, not at the end of a run.
+        if (PlayerPrefs.GetInt("Scores") < ScoresNow)
+        {
+            PlayerPrefs.SetInt("Scores", ScoresNow);
+        }
+
+
+        GameObject Ind = (GameObject)Instantiate(CoinInd, Player.position, Quaternion.Euler(0, 0, 0));
+        _DELTA = OneCoinIs;
+        Ind.GetComponent<TextMesh>().text = OneCoinIs + "";
+    }
+    public void AddScoresWhenChest()
+    {
+        if (MenuScript.Instance.State == MenuScript.MenuState.Tutorial)
+        {
+            ScoresNow += TutorChest;
+        }
+        else
+        {
+            ScoresNow += OneChestIs;
+        }
+
+        if (PlayerPrefs.GetInt("Scores") < ScoresNow)
+        {
+            PlayerPrefs.SetInt("Scores", ScoresNow);
+        }
+        GameObject Ind = (GameObject)Instantiate(ChestInd, Player.position, Quaternion.Euler(0, 0, 0));
+        Ind.GetComponent<TextMesh>().text = OneChestIs + "";
+        // With defaults a chest makes the counter climb 100 * 0.1 = 10 per step, catching up in
+        // about 10 steps.
+        _DELTA = OneChestIs;
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Three states; the first member, Clear, is the default value.
+/// </summary>
+public enum State
+{
+	Clear,
+	Open,
+	Close,
+}

@@ -1,0 +1,80 @@
+using UnityEngine.UI;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Turns horizontal mouse or touch drags into left and right moves of the menu carousel.
+/// </summary>
+public class SwipeCarousel : MonoBehaviour
+{
+    public float Sensivity;
+    public int StepLenght;
+    public MenuScript MenuScr;
+    private float StartX;
+    private float NowX;
+    private float StartY;
+    private float NowY;
+    private float testcheckX;
+    private bool Calculate;
+    private GameObject starty;
+    public GameObject TuochModule;
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    /// <summary>
+    /// Input is polled in FixedUpdate, so presses can be missed or seen twice relative to frames.
+    /// </summary>
+    void FixedUpdate()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            StartX = Input.mousePosition.x;
+            StartY = Input.mousePosition.y;
+            Calculate = true;
+        }
+        if (Input.GetMouseButtonUp(0))
+        {
+            Calculate = false;
+            // Menu clicks are blocked by a swipe and re-enabled 0.4 s after release.
+            Invoke("CanClick", 0.4f);
+            TuochModule.SetActive(true);
+            testcheckX = 0;
+        }
+        if (Input.GetMouseButton(0) && Calculate)
+        {
+            NowX = Input.mousePosition.x;
+            NowY = Input.mousePosition.y;
+            // A positive value means the pointer moved left since the press.
+            testcheckX = StartX - NowX;
+        }
+        if (testcheckX > Sensivity)
+        {
+            MenuScr.OnRightSelecterMove();
+            // Resetting here makes one drag trigger at most one step until the pointer moves
+            // Sensivity further again.
+            testcheckX = 0;
+            MenuScr.canClick = false;
+            if (MenuScript.Instance.state == MenuScript.MenuState.LocationSelect || MenuScript.Instance.state == MenuScript.MenuState.PlayerSelect)
+            {
+                TuochModule.SetActive(false);
+            }
+        }
+        if (testcheckX < -Sensivity)
+        {
+            MenuScr.OnLeftSelecterMove();
+            testcheckX = 0;
+            MenuScr.canClick = false;
+            if (MenuScript.Instance.state == MenuScript.MenuState.LocationSelect || MenuScript.Instance.state == MenuScript.MenuState.PlayerSelect)
+            {
+                TuochModule.SetActive(false);
+            }
+        }
+    }
+    public void CanClick()
+    {
+        MenuScr.canClick = true;
+    }
+}
