@@ -11,6 +11,11 @@ public class KeyboardController : MonoBehaviour {
 	 
 	// Update is called once per frame
 	void Update () {
+        // Input is off while the swipe input is off (after a fall or a loss).
+        if (!PlMover.swRotTest.canMove)
+        {
+            return;
+        }
         // GetKey fires every held frame; several held keys issue several moves in W, S, A, D
         // order.
         if (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.UpArrow))
