@@ -198,11 +198,7 @@ public class Scene
         Sound.Game = Clip("Game", 60);
     }
 
-    GameObject Popup(string name)
-    {
-        GameObject g = Obj(name, templates, Vector3.zero, typeof(TextMesh), typeof(Renderer), typeof(MoveScore));
-        return g;
-    }
+    GameObject Popup(string name) => Obj(name, templates, Vector3.zero, typeof(TextMesh), typeof(Renderer), typeof(MoveScore));
 
     void BuildScores()
     {
