@@ -118,7 +118,7 @@ public class Scene
         templates.SetActive(false);
         canvas = Obj("Canvas", null, Vector3.zero, typeof(RectTransform));
 
-        Camera = Obj("Main Camera", null, new Vector3(0, 10, 0), typeof(Camera), typeof(MySmoothFollow), typeof(MouseHitTarget), typeof(SwipeRotationTest), typeof(KeyboardController));
+        Camera = Obj("Main Camera", null, new Vector3(0, 10, 0), typeof(Camera), typeof(MySmoothFollow), typeof(MouseHitTarget), typeof(KeyboardController));
         Camera.tag = "MainCamera";
         Camera.transform.rotation = Quaternion.Euler(90, 0, 0);
         Camera.GetComponent<Camera>().orthographicSize = 10;
@@ -133,7 +133,8 @@ public class Scene
         Mover.jumpHeightIntoWall = 0.2f;
         Player.GetComponent<AnimationEvents>().PlayerAnimator = Player.GetComponent<Animator>();
 
-        var swipe = Camera.GetComponent<SwipeRotationTest>();
+        // SwipeRotationTest measures a drag in the axes of its own object, so it gets an unturned one.
+        var swipe = Obj("Swipe", null, Vector3.zero, typeof(SwipeRotationTest)).GetComponent<SwipeRotationTest>();
         swipe.cam = Camera.GetComponent<Camera>();
         swipe.Sensivity = 0.5f;
         swipe.StepLenght = 1;

@@ -24,7 +24,7 @@ public class RunTests
         Launch.Type(s, "key A 15");
         Assert.Equal(0, s.Mover.xSteps);
         Assert.Equal(0, Launch.Played("Move"));
-        Launch.Type(s, "key W 20");
+        Launch.Type(s, "key W 15", "wait 20", "drag 540 960 540 1110", "wait 30");
         Assert.Equal(2, s.Mover.zSteps);
         Assert.Equal(s.Scores.OneCoinIs, s.Scores.ScoresNow);
         Launch.Type(s, "wait 20", "drag 540 960 700 960", "wait 30");

@@ -1,5 +1,5 @@
 // DOTween replacement: a small working tween engine with the calls src/ makes, written from those
-// callers. It is not DOTween; see shared/STANDIN.md.
+// callers. It is not DOTween; the README names it.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,5 @@
 // Unity stand-in: time, input, saved preferences, logging, animation, audio, effects and the other
-// engine services that src/ and the start call. It is not Unity; see shared/STANDIN.md.
+// engine services that src/ and the start call. It is not Unity; the README names it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,5 +1,5 @@
 // Unity stand-in: vectors, rotations, colours and the maths helpers that src/ and the start call.
-// It is not Unity; see shared/STANDIN.md.
+// It is not Unity; the README names it.
 using System;
 
 namespace UnityEngine

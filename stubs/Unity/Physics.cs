@@ -1,5 +1,5 @@
 // Unity stand-in: box colliders, ray and line casts, trigger messages and an orthographic camera.
-// It is not Unity; see shared/STANDIN.md.
+// It is not Unity; the README names it.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
