@@ -138,6 +138,10 @@ public static class Program
         Console.WriteLine(s.Player.activeInHierarchy
             ? $"player {s.Player.transform.position} xSteps {s.Mover.xSteps} zSteps {s.Mover.zSteps} | camera {s.Camera.transform.position}"
             : "player inactive");
+        if (m.state == MenuScript.MenuState.Tutorial)
+        {
+            Console.WriteLine($"hints {Active(m.swL)}{Active(m.swR)}{Active(m.swU)}{Active(m.swD)}");
+        }
         Console.WriteLine($"Scores {s.Scores.Scores.text} | Resuolt {s.Scores.Resuolt.text} | Max {s.Scores.Max.text}");
         Console.WriteLine($"character {s.Pers.WhichPers} {Label(m.CarouselPool, s.Pers.WhichPers)} | location {s.Locations.WhichLocation} {Label(m.CarouselLocation, s.Locations.WhichLocation)}");
         SetMusicValueOnStart set = s.Settings;

@@ -28,7 +28,7 @@ public class DynamicObjectMovement : MonoBehaviour
             Vector3 dir = (target - transform.position).normalized;
             // Clamping to the remaining distance lands exactly on the end, so the equality check
             // below succeeds.
-            transform.Translate(dir * Mathf.Min(dist, speed * Time.deltaTime));
+            transform.position += dir * Mathf.Min(dist, speed * Time.deltaTime);
             if (transform.position == pos2)
             {
                 target = pos;
@@ -39,7 +39,7 @@ public class DynamicObjectMovement : MonoBehaviour
         {
             float dist = Vector3.Distance(transform.position, pos);
             Vector3 dir = (target - transform.position).normalized;
-            transform.Translate(dir * Mathf.Min(dist, speed * Time.deltaTime));
+            transform.position += dir * Mathf.Min(dist, speed * Time.deltaTime);
             if (transform.position == pos)
             {
                 target = pos2;

@@ -214,9 +214,7 @@ public class MenuScript : MonoBehaviour
             Debug.Log("Work");
             while (i < PersIcons.Count)
             {
-                // The object made here is replaced by the clone on the next line, so each pass
-                // also leaves an empty object named "NextPers" plus the index in the scene.
-                var tmp = new GameObject("NextPers" + i.ToString());
+                GameObject tmp;
                 // Each icon is cloned from the template and offset to the right by its index times
                 // the spacing, so icon 3 starts three steps right of the template.
                 tmp = Instantiate(Person, Person.transform.position + Person.transform.right * (DistForPersCarusel * i), Person.transform.rotation) as GameObject;
@@ -237,7 +235,7 @@ public class MenuScript : MonoBehaviour
         {
             while (y < LocationIcons.Count)
             {
-                var tmp = new GameObject("NextLocation" + y.ToString());
+                GameObject tmp;
                 tmp = Instantiate(Loction, Loction.transform.position + Loction.transform.right * (DistForLocationCarusel * y), Loction.transform.rotation) as GameObject;
                 tmp.SetActive(true);
 

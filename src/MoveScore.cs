@@ -18,7 +18,7 @@ public class MoveScore : MonoBehaviour
     {
         // It rises along its own up axis at one unit per second.
         transform.position += transform.up * Time.deltaTime;
-        a = a - Time.deltaTime;
+        a = Mathf.MoveTowards(a, 0, 255 * Time.deltaTime);
         rend.material.color = new Color32(255, 255, 255, (byte)a);
 
 

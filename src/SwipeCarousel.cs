@@ -25,9 +25,9 @@ public class SwipeCarousel : MonoBehaviour
     }
 
     /// <summary>
-    /// Input is polled in FixedUpdate, so presses can be missed or seen twice relative to frames.
+    /// Input is polled once per frame, so every press and release is seen.
     /// </summary>
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetMouseButtonDown(0))
         {

@@ -19,10 +19,11 @@ public class SwipeTutorialController : MonoBehaviour
     {
         if (MenuScript.Instance.state == MenuScript.MenuState.Tutorial)
         {
-            // Start cells and the cell before the final leg: only a left move is allowed; SwL is
-            // left as it is.
+            // Start cells and the cell before the final leg: only a left move is allowed, so only
+            // the left hint shows.
             if ((PlMover.xSteps == 0 && PlMover.zSteps == 0) || (PlMover.xSteps == -1 && PlMover.zSteps == 4) || (PlMover.xSteps == -1 && PlMover.zSteps == 0))
             {
+                SwL.SetActive(true);
                 SwU.SetActive(false);
                 SwR.SetActive(false);
                 SwD.SetActive(false);

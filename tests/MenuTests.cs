@@ -34,7 +34,9 @@ public class MenuTests
         Assert.True(s.Menu.swL.activeSelf && !s.Menu.swU.activeSelf && !s.Menu.swR.activeSelf && !s.Menu.swD.activeSelf);
         Assert.Equal(0, s.Mover.zSteps);
 
-        Launch.Type(s, Launch.TutorialPath);
+        Launch.Type(s, Launch.TutorialPath[..7]);
+        Assert.True(s.Menu.swL.activeSelf && !s.Menu.swU.activeSelf);
+        Launch.Type(s, Launch.TutorialPath[7..]);
         Assert.Equal(8 * s.Scores.TutorCoins + s.Scores.TutorChest, s.Scores.ScoresNow);
         Assert.Equal(Resoult, s.Menu.state);
         Launch.Type(s, "click Results");

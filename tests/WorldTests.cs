@@ -26,6 +26,7 @@ public class WorldTests
         Assert.Equal(2, Launch.Played("MobMove"));
         Assert.Equal(new Vector3(-1, 0.35f, 7), Part(s, "NavMover").position);
         Assert.Equal(-2.78f, Part(s, "Obstacle").position.x, 1);
+        Part(s, "Obstacle").rotation = Quaternion.Euler(0, 90, 0);
         Launch.Type(s, "wait 60");
         Assert.Equal(-2.02f, Part(s, "Obstacle").position.x, 1);
 
