@@ -20,11 +20,11 @@ public class LocationSelecter : MonoBehaviour {
     {
         if (Location)
         {
-            Destroy(Location.gameObject);
+            Destroy(Location);
         }
          // WhichLocation must index LocationPool; the copy takes the template's position and
          // rotation.
-         Location = Instantiate(LocationPool[WhichLocation], LocationPool[WhichLocation].transform.position, LocationPool[WhichLocation].transform.rotation) as GameObject;
+         Location = Instantiate(LocationPool[WhichLocation], LocationPool[WhichLocation].transform.position, LocationPool[WhichLocation].transform.rotation);
         Location.SetActive(true);
         LocationNow = WhichLocation;
         

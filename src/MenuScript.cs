@@ -217,7 +217,7 @@ public class MenuScript : MonoBehaviour
                 GameObject tmp;
                 // Each icon is cloned from the template and offset to the right by its index times
                 // the spacing, so icon 3 starts three steps right of the template.
-                tmp = Instantiate(Person, Person.transform.position + Person.transform.right * (DistForPersCarusel * i), Person.transform.rotation) as GameObject;
+                tmp = Instantiate(Person, Person.transform.position + Person.transform.right * (DistForPersCarusel * i), Person.transform.rotation);
                 tmp.SetActive(true);
                 
                 tmp.transform.parent = Person.transform.parent;
@@ -236,7 +236,7 @@ public class MenuScript : MonoBehaviour
             while (y < LocationIcons.Count)
             {
                 GameObject tmp;
-                tmp = Instantiate(Loction, Loction.transform.position + Loction.transform.right * (DistForLocationCarusel * y), Loction.transform.rotation) as GameObject;
+                tmp = Instantiate(Loction, Loction.transform.position + Loction.transform.right * (DistForLocationCarusel * y), Loction.transform.rotation);
                 tmp.SetActive(true);
 
                 tmp.transform.parent = Loction.transform.parent;
@@ -278,7 +278,7 @@ public class MenuScript : MonoBehaviour
             CarouselLocation[i].transform.DOMoveX(first, TimeForStep);
             if (i != LocSelecter.WhichLocation)
             {
-                CarouselLocation[i].GetComponent<Image>().GetComponent<Image>().DOFade(0.5f, 0.5f);
+                CarouselLocation[i].GetComponent<Image>().DOFade(0.5f, 0.5f);
                 CarouselLocation[i].GetComponent<RectTransform>().DOScale(new Vector3(0.8f, 0.8f, 0.8f), TimeForStep);
                 // Opened and PriceLocations are indexed in step with the carousel, so both lists
                 // need at least as many entries as there are location icons.
@@ -293,7 +293,7 @@ public class MenuScript : MonoBehaviour
             }
             else if (Opened[i] == 1)
             {
-                CarouselLocation[i].GetComponent<Image>().GetComponent<Image>().DOFade(1, 0.5f);
+                CarouselLocation[i].GetComponent<Image>().DOFade(1, 0.5f);
                 CarouselLocation[i].GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
                 CarouselLocation[i].transform.Find("Price").GetComponent<Text>().text = "Unlocked";
             }
@@ -513,7 +513,7 @@ public class MenuScript : MonoBehaviour
         // which call it without a check.
         if(LocSelecter.Location != null)
         {
-            Destroy(LocSelecter.Location.gameObject);
+            Destroy(LocSelecter.Location);
         }
         BacgroundMenu.enabled = false;
 
@@ -942,7 +942,7 @@ public class MenuScript : MonoBehaviour
                         Debug.Log(CarouselPool[i].transform.position.x + " " + first);
                         if (i != PersCont.WhichPers)
                         {
-                            CarouselPool[i].GetComponent<Image>().GetComponent<Image>().DOFade(0.5f, 0.5f);
+                            CarouselPool[i].GetComponent<Image>().DOFade(0.5f, 0.5f);
                             CarouselPool[i].GetComponent<RectTransform>().DOScale(new Vector3(0.8f, 0.8f, 0.8f), TimeForStep);
                             CarouselPool[i].GetComponent<Button>().enabled = false;
                         }

@@ -22,7 +22,7 @@ public class PersContainer : MonoBehaviour
         }
 
         // WhichPers must be a valid index into PersPool, or this throws.
-        Pers = (GameObject)Instantiate(PersPool[WhichPers], Player.transform.position + offset, Quaternion.Euler(_Rotation));
+        Pers = Instantiate(PersPool[WhichPers], Player.transform.position + offset, Quaternion.Euler(_Rotation));
         Pers.transform.parent = Player.transform;
         // Rotation is set again after parenting so the model faces _Rotation relative to Player.
         Pers.transform.localRotation = Quaternion.Euler(_Rotation);
@@ -36,9 +36,9 @@ public class PersContainer : MonoBehaviour
     {
         if (Pers)
         {
-            Destroy(Pers.gameObject);
+            Destroy(Pers);
         }
-        Pers = (GameObject)Instantiate(PersPool[WhichPers], Player.transform.position + offset, Quaternion.Euler(_Rotation));
+        Pers = Instantiate(PersPool[WhichPers], Player.transform.position + offset, Quaternion.Euler(_Rotation));
         Pers.transform.parent = Player.transform;
         Pers.transform.localRotation = Quaternion.Euler(_Rotation);
         Pers.layer = 10;

@@ -28,7 +28,7 @@ public class ScoresController : MonoBehaviour
     {
         // The shown score moves toward ScoresNow by _DELTA * ScoreSpeed per physics step; after a
         // coin with defaults that is 10 * 0.1 = 1 point per step.
-        MyFloat = Mathf.MoveTowards(MyFloat, (float)ScoresNow, _DELTA * ScoreSpeed);
+        MyFloat = Mathf.MoveTowards(MyFloat, ScoresNow, _DELTA * ScoreSpeed);
         Scores.text = MyFloat + "";
         Max.text = PlayerPrefs.GetInt("Scores").ToString();
         Resuolt.text = MyFloat + "";
@@ -53,7 +53,7 @@ public class ScoresController : MonoBehaviour
         }
 
 
-        GameObject Ind = (GameObject)Instantiate(CoinInd, Player.position, Quaternion.Euler(0, 0, 0));
+        GameObject Ind = Instantiate(CoinInd, Player.position, Quaternion.Euler(0, 0, 0));
         _DELTA = OneCoinIs;
         Ind.GetComponent<TextMesh>().text = OneCoinIs + "";
     }
@@ -72,7 +72,7 @@ public class ScoresController : MonoBehaviour
         {
             PlayerPrefs.SetInt("Scores", ScoresNow);
         }
-        GameObject Ind = (GameObject)Instantiate(ChestInd, Player.position, Quaternion.Euler(0, 0, 0));
+        GameObject Ind = Instantiate(ChestInd, Player.position, Quaternion.Euler(0, 0, 0));
         Ind.GetComponent<TextMesh>().text = OneChestIs + "";
         // With defaults a chest makes the counter climb 100 * 0.1 = 10 per step, catching up in
         // about 10 steps.

@@ -97,7 +97,7 @@ public class TriggerController : MonoBehaviour {
             Invoke("Utonul", 0.5f);
             // Spawned separately because this object is deactivated next; -90 on x points its z
             // axis up.
-            ParticleSystem SplashWater = Instantiate(WaterPart, transform.position, Quaternion.Euler(-90, 0, 0)) as ParticleSystem;
+            ParticleSystem SplashWater = Instantiate(WaterPart, transform.position, Quaternion.Euler(-90, 0, 0));
             SplashWater.Play();
             gameObject.SetActive(false);
             Debug.Log("WaterCollided");

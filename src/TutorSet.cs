@@ -36,7 +36,7 @@ public class TutorSet : MonoBehaviour
         }
         // The copy keeps the template's world pose and is parented to this object so it is
         // disabled along with the tutorial.
-        NewChest = Instantiate(Chest, Chest.transform.position, Chest.transform.rotation) as GameObject;
+        NewChest = Instantiate(Chest, Chest.transform.position, Chest.transform.rotation);
         NewChest.transform.parent = transform;
         NewChest.SetActive(true);
         // The "BFTUT" flag is raised here and cleared in OnDisable; both must stay paired.
@@ -49,56 +49,56 @@ public class TutorSet : MonoBehaviour
         {
             Destroy(NewCoin);
         }
-        NewCoin = Instantiate(Coin, Coin.transform.position, Coin.transform.rotation) as GameObject;
+        NewCoin = Instantiate(Coin, Coin.transform.position, Coin.transform.rotation);
         NewCoin.transform.parent = transform;
         NewCoin.SetActive(true);
         if (NewCoin1)
         {
             Destroy(NewCoin1);
         }
-        NewCoin1 = Instantiate(Coin1, Coin1.transform.position, Coin1.transform.rotation) as GameObject;
+        NewCoin1 = Instantiate(Coin1, Coin1.transform.position, Coin1.transform.rotation);
         NewCoin1.transform.parent = transform;
         NewCoin1.SetActive(true);
         if (NewCoin2)
         {
             Destroy(NewCoin2);
         }
-        NewCoin2 = Instantiate(Coin2, Coin2.transform.position, Coin2.transform.rotation) as GameObject;
+        NewCoin2 = Instantiate(Coin2, Coin2.transform.position, Coin2.transform.rotation);
         NewCoin2.transform.parent = transform;
         NewCoin2.SetActive(true);
         if (NewCoin3)
         {
             Destroy(NewCoin3);
         }
-        NewCoin3 = Instantiate(Coin3, Coin3.transform.position, Coin3.transform.rotation) as GameObject;
+        NewCoin3 = Instantiate(Coin3, Coin3.transform.position, Coin3.transform.rotation);
         NewCoin3.transform.parent = transform;
         NewCoin3.SetActive(true);
         if (NewCoin4)
         {
             Destroy(NewCoin4);
         }
-        NewCoin4 = Instantiate(Coin4, Coin4.transform.position, Coin4.transform.rotation) as GameObject;
+        NewCoin4 = Instantiate(Coin4, Coin4.transform.position, Coin4.transform.rotation);
         NewCoin4.transform.parent = transform;
         NewCoin4.SetActive(true);
         if (NewCoin5)
         {
             Destroy(NewCoin5);
         }
-        NewCoin5 = Instantiate(Coin5, Coin5.transform.position, Coin5.transform.rotation) as GameObject;
+        NewCoin5 = Instantiate(Coin5, Coin5.transform.position, Coin5.transform.rotation);
         NewCoin5.transform.parent = transform;
         NewCoin5.SetActive(true);
         if (NewCoin6)
         {
             Destroy(NewCoin6);
         }
-        NewCoin6 = Instantiate(Coin6, Coin6.transform.position, Coin6.transform.rotation) as GameObject;
+        NewCoin6 = Instantiate(Coin6, Coin6.transform.position, Coin6.transform.rotation);
         NewCoin6.transform.parent = transform;
         NewCoin6.SetActive(true);
         if (NewCoin7)
         {
             Destroy(NewCoin7);
         }
-        NewCoin7 = Instantiate(Coin7, Coin7.transform.position, Coin7.transform.rotation) as GameObject;
+        NewCoin7 = Instantiate(Coin7, Coin7.transform.position, Coin7.transform.rotation);
         NewCoin7.transform.parent = transform;
         NewCoin7.SetActive(true);
     }
