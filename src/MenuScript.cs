@@ -221,7 +221,7 @@ public class MenuScript : MonoBehaviour
                 tmp.SetActive(true);
                 
                 tmp.transform.parent = Person.transform.parent;
-                tmp.GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
+                tmp.GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
                 tmp.GetComponent<Image>().enabled = true;
                 tmp.GetComponent<Image>().sprite = PersIcons[i];
                 CarouselPool.Add(tmp);
@@ -242,7 +242,7 @@ public class MenuScript : MonoBehaviour
                 tmp.transform.parent = Loction.transform.parent;
                 tmp.GetComponent<Image>().enabled = true;
                 tmp.GetComponent<Image>().sprite = LocationIcons[y];
-                tmp.GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
+                tmp.GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
                 CarouselLocation.Add(tmp);
                 y++;
             }
@@ -266,7 +266,7 @@ public class MenuScript : MonoBehaviour
             // it.
             CarouselLocation[i].transform.position = new Vector3(Loction.transform.position.x,
                                                                         CarouselLocation[i].transform.position.y,
-                                                                        CarouselLocation[i].transform.position.z) + new Vector3(1, 0, 0) * (DistForLocationCarusel * i);
+                                                                        CarouselLocation[i].transform.position.z) + Vector3.right * (DistForLocationCarusel * i);
         }
 
         for (int i = 0; i <= CarouselLocation.Count - 1; i++)
@@ -294,13 +294,13 @@ public class MenuScript : MonoBehaviour
             else if (Opened[i] == 1)
             {
                 CarouselLocation[i].GetComponent<Image>().DOFade(1, 0.5f);
-                CarouselLocation[i].GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
+                CarouselLocation[i].GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
                 CarouselLocation[i].transform.Find("Price").GetComponent<Text>().text = "Unlocked";
             }
             else
             {
                 CarouselLocation[i].GetComponent<Image>().DOFade(0.5f, 0.5f);
-                CarouselLocation[i].GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
+                CarouselLocation[i].GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
                 CarouselLocation[i].transform.Find("Price").GetComponent<Text>().text = "" + PriceLocations[i];
             }
         }
@@ -316,7 +316,7 @@ public class MenuScript : MonoBehaviour
         {
             CarouselPool[i].transform.position = new Vector3(Person.transform.position.x,
                                                              CarouselPool[i].transform.position.y,
-                                                             CarouselPool[i].transform.position.z) + new Vector3(1, 0, 0) * (DistForPersCarusel * i);
+                                                             CarouselPool[i].transform.position.z) + Vector3.right * (DistForPersCarusel * i);
 
         }
 
@@ -350,7 +350,7 @@ public class MenuScript : MonoBehaviour
                 {
                     CarouselPool[i].GetComponent<Image>().DOFade(0.5f, 0.5f);
                     CarouselPool[i].transform.Find("Price").GetComponent<Text>().text = "" + PricePerses[i];
-                    CarouselPool[i].GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
+                    CarouselPool[i].GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
                     CarouselPool[i].GetComponent<Button>().enabled = true;
                 }
             }
@@ -854,7 +854,7 @@ public class MenuScript : MonoBehaviour
                             viewedPers = i;
 
 
-                            CarouselPool[i].GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
+                            CarouselPool[i].GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
                             CarouselPool[i].GetComponent<Button>().enabled = true;
                         }
                     }
@@ -889,7 +889,7 @@ public class MenuScript : MonoBehaviour
                             if (Opened[i] == 1)
                             {
                                 CarouselLocation[i].GetComponent<Image>().DOFade(1, 0.5f);
-                                CarouselLocation[i].GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
+                                CarouselLocation[i].GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
                             }
                             else
                             {
@@ -898,7 +898,7 @@ public class MenuScript : MonoBehaviour
 
                             // The selected icon ends at full size on both branches, so the scale
                             // call in the Opened branch repeats this one.
-                            CarouselLocation[i].GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
+                            CarouselLocation[i].GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
 
                             
                         }
@@ -961,7 +961,7 @@ public class MenuScript : MonoBehaviour
                             viewedPers = i;
                            
 
-                            CarouselPool[i].GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
+                            CarouselPool[i].GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
                             CarouselPool[i].GetComponent<Button>().enabled = true;
                         }
                     }
@@ -998,13 +998,13 @@ public class MenuScript : MonoBehaviour
                             if (Opened[i] == 1)
                             {
                                 CarouselLocation[i].GetComponent<Image>().DOFade(1, 0.5f);
-                                CarouselLocation[i].GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
+                                CarouselLocation[i].GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
 
                             }
                             else
                             {
                                 CarouselLocation[i].GetComponent<Image>().DOFade(0.5f, 0.5f);
-                                CarouselLocation[i].GetComponent<RectTransform>().DOScale(new Vector3(1, 1, 1), TimeForStep);
+                                CarouselLocation[i].GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
                             }
 
                             

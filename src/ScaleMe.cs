@@ -15,7 +15,7 @@ public class ScaleMe : MonoBehaviour
     void Update()
     {
         // Applied every frame so ScaleMeAll can change at runtime; 2 gives (2, 2, 2).
-        scScale = new Vector3(1, 1, 1) * ScaleMeAll;
+        scScale = Vector3.one * ScaleMeAll;
         GetComponent<RectTransform>().localScale = scScale;
     }
 }

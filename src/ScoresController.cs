@@ -53,7 +53,7 @@ public class ScoresController : MonoBehaviour
         }
 
 
-        GameObject Ind = Instantiate(CoinInd, Player.position, Quaternion.Euler(0, 0, 0));
+        GameObject Ind = Instantiate(CoinInd, Player.position, Quaternion.identity);
         _DELTA = OneCoinIs;
         Ind.GetComponent<TextMesh>().text = OneCoinIs + "";
     }
@@ -72,7 +72,7 @@ public class ScoresController : MonoBehaviour
         {
             PlayerPrefs.SetInt("Scores", ScoresNow);
         }
-        GameObject Ind = Instantiate(ChestInd, Player.position, Quaternion.Euler(0, 0, 0));
+        GameObject Ind = Instantiate(ChestInd, Player.position, Quaternion.identity);
         Ind.GetComponent<TextMesh>().text = OneChestIs + "";
         // With defaults a chest makes the counter climb 100 * 0.1 = 10 per step, catching up in
         // about 10 steps.
