@@ -214,10 +214,9 @@ public class MenuScript : MonoBehaviour
             Debug.Log("Work");
             while (i < PersIcons.Count)
             {
-                GameObject tmp;
                 // Each icon is cloned from the template and offset to the right by its index times
                 // the spacing, so icon 3 starts three steps right of the template.
-                tmp = Instantiate(Person, Person.transform.position + Person.transform.right * (DistForPersCarusel * i), Person.transform.rotation);
+                GameObject tmp = Instantiate(Person, Person.transform.position + Person.transform.right * (DistForPersCarusel * i), Person.transform.rotation);
                 tmp.SetActive(true);
                 
                 tmp.transform.parent = Person.transform.parent;
@@ -235,8 +234,7 @@ public class MenuScript : MonoBehaviour
         {
             while (y < LocationIcons.Count)
             {
-                GameObject tmp;
-                tmp = Instantiate(Loction, Loction.transform.position + Loction.transform.right * (DistForLocationCarusel * y), Loction.transform.rotation);
+                GameObject tmp = Instantiate(Loction, Loction.transform.position + Loction.transform.right * (DistForLocationCarusel * y), Loction.transform.rotation);
                 tmp.SetActive(true);
 
                 tmp.transform.parent = Loction.transform.parent;

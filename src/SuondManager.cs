@@ -121,20 +121,17 @@ public class SuondManager : MonoBehaviour
     {
         // Random.Range with int bounds excludes the upper bound, so the index is 0..Count-1; an
         // empty list makes the indexing throw.
-        int SwitchC = Random.Range(0, Menu.Count);
-        MenuSource.clip = Menu[SwitchC];
+        MenuSource.clip = Menu[Random.Range(0, Menu.Count)];
         MenuSource.Play();
     }
     public void GameMusic()
     {
-        int SwitchC = Random.Range(0, Game.Count);
-        MenuSource.clip = Game[SwitchC];
+        MenuSource.clip = Game[Random.Range(0, Game.Count)];
         MenuSource.Play();
     }
     public void PlayLose()
     {
-        int SwitchC = Random.Range(0, Lose.Count);
-        LoseSource.clip = Lose[SwitchC];
+        LoseSource.clip = Lose[Random.Range(0, Lose.Count)];
         // Unlike the other effects, the lose sound is not restarted while it is already playing,
         // but the clip is still swapped first.
         if (LoseSource.isPlaying == false)
@@ -142,62 +139,52 @@ public class SuondManager : MonoBehaviour
     }
     public void PlayWin()
     {
-        int SwitchC = Random.Range(0, Win.Count);
-        WinSource.clip = Win[SwitchC];
+        WinSource.clip = Win[Random.Range(0, Win.Count)];
         WinSource.Play();
     }
     public void PlayWalk()
     {
-        int SwitchC = Random.Range(0, Move.Count);
-        WalkSource.clip = Move[SwitchC];
+        WalkSource.clip = Move[Random.Range(0, Move.Count)];
         WalkSource.Play();
     }
     public void PlayCoin()
     {
-        int SwitchC = Random.Range(0, Coin.Count);
-        CoinSource.clip = Coin[SwitchC];
+        CoinSource.clip = Coin[Random.Range(0, Coin.Count)];
         CoinSource.Play();
     }
     public void PlayMobWalk()
     {
-        int SwitchC = Random.Range(0, MobMove.Count);
-        MobWalkSource.clip = MobMove[SwitchC];
+        MobWalkSource.clip = MobMove[Random.Range(0, MobMove.Count)];
         MobWalkSource.Play();
     }
     public void PlayTree()
     {
-        int SwitchC = Random.Range(0, Tree.Count);
-        TreeSource.clip = Tree[SwitchC];
+        TreeSource.clip = Tree[Random.Range(0, Tree.Count)];
         TreeSource.Play();
     }
     public void PlayChest()
     {
-        int SwitchC = Random.Range(0, Chest.Count);
-        ChestSource.clip = Chest[SwitchC];
+        ChestSource.clip = Chest[Random.Range(0, Chest.Count)];
         ChestSource.Play();
     }
     public void PlayWater()
     {
-        int SwitchC = Random.Range(0, Water.Count);
-        WaterSource.clip = Water[SwitchC];
+        WaterSource.clip = Water[Random.Range(0, Water.Count)];
         WaterSource.Play();
     }
     public void PlayDown()
     {
-        int SwitchC = Random.Range(0, Down.Count);
-        DownSource.clip = Down[SwitchC];
+        DownSource.clip = Down[Random.Range(0, Down.Count)];
         DownSource.Play();
     }
     public void PlayBuyPers()
     {
-        int SwitchC = Random.Range(0, BuyPers.Count);
-        BuyPersSource.clip = BuyPers[SwitchC];
+        BuyPersSource.clip = BuyPers[Random.Range(0, BuyPers.Count)];
         BuyPersSource.Play();
     }
     public void PlayBuyLoc()
     {
-        int SwitchC = Random.Range(0, BuyLoc.Count);
-        BuyLocSource.clip = BuyLoc[SwitchC];
+        BuyLocSource.clip = BuyLoc[Random.Range(0, BuyLoc.Count)];
         BuyLocSource.Play();
     }
 
