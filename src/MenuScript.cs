@@ -151,7 +151,7 @@ public class MenuScript : MonoBehaviour
     /// These counters are fields, not locals, and Start never resets them, so the unlock loading
     /// and carousel building run once per component instance.
     /// </summary>
-    int i, y, k, d, viewedPers, viewedLoc, cp;
+    int builtPersIcons, builtLocationIcons, loadedLocations, loadedPers, viewedPers, viewedLoc, cp;
 
 
     void Start()
@@ -179,52 +179,52 @@ public class MenuScript : MonoBehaviour
         // inspector is kept and can never be locked again by saved data.
         if (Byed.Count > 0)
         {
-            while (d < Byed.Count)
+            while (loadedPers < Byed.Count)
             {
-                if (Byed[d] == 0)
+                if (Byed[loadedPers] == 0)
                 {
                     // Keys are "Pers" plus the index, for example "Pers2"; a missing key reads as
                     // 0, meaning locked.
-                    Byed[d] = PlayerPrefs.GetInt("Pers" + d);
+                    Byed[loadedPers] = PlayerPrefs.GetInt("Pers" + loadedPers);
                 }
-                d++;
+                loadedPers++;
             }
         }
 
         if (Opened.Count > 0)
         {
-            while (k < Opened.Count)
+            while (loadedLocations < Opened.Count)
             {
-                if (Opened[k] == 0)
+                if (Opened[loadedLocations] == 0)
                 {
                     // Keys are "Loc" plus the index; a missing key reads as 0, meaning locked.
-                    Opened[k] = PlayerPrefs.GetInt("Loc" + k);
+                    Opened[loadedLocations] = PlayerPrefs.GetInt("Loc" + loadedLocations);
                 }
-                k++;
+                loadedLocations++;
             }
         }
 
         // These run before the carousels are built, so both lists may still be empty here and the
         // calls then do nothing; the layout is applied again when a picker opens.
-        MoveToWgichAndSelectAndScalePers();
-        MoveToWgichAndSelectAndScaleLocation();
+        MoveToWhichAndSelectAndScalePers();
+        MoveToWhichAndSelectAndScaleLocation();
 
         if (PersIcons.Count > 0)
         {
             Debug.Log("Work");
-            while (i < PersIcons.Count)
+            while (builtPersIcons < PersIcons.Count)
             {
                 // Each icon is cloned from the template and offset to the right by its index times
                 // the spacing, so icon 3 starts three steps right of the template.
-                GameObject tmp = Instantiate(Person, Person.transform.position + Person.transform.right * (DistForPersCarusel * i), Person.transform.rotation);
+                GameObject tmp = Instantiate(Person, Person.transform.position + Person.transform.right * (DistForPersCarusel * builtPersIcons), Person.transform.rotation);
                 tmp.SetActive(true);
                 
                 tmp.transform.parent = Person.transform.parent;
                 tmp.GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
                 tmp.GetComponent<Image>().enabled = true;
-                tmp.GetComponent<Image>().sprite = PersIcons[i];
+                tmp.GetComponent<Image>().sprite = PersIcons[builtPersIcons];
                 CarouselPool.Add(tmp);
-                i++;
+                builtPersIcons++;
             }
         }
 
@@ -232,17 +232,17 @@ public class MenuScript : MonoBehaviour
         // value.
         if (LocationIcons.Count > 0)
         {
-            while (y < LocationIcons.Count)
+            while (builtLocationIcons < LocationIcons.Count)
             {
-                GameObject tmp = Instantiate(Loction, Loction.transform.position + Loction.transform.right * (DistForLocationCarusel * y), Loction.transform.rotation);
+                GameObject tmp = Instantiate(Loction, Loction.transform.position + Loction.transform.right * (DistForLocationCarusel * builtLocationIcons), Loction.transform.rotation);
                 tmp.SetActive(true);
 
                 tmp.transform.parent = Loction.transform.parent;
                 tmp.GetComponent<Image>().enabled = true;
-                tmp.GetComponent<Image>().sprite = LocationIcons[y];
+                tmp.GetComponent<Image>().sprite = LocationIcons[builtLocationIcons];
                 tmp.GetComponent<RectTransform>().DOScale(Vector3.one, TimeForStep);
                 CarouselLocation.Add(tmp);
-                y++;
+                builtLocationIcons++;
             }
         }
 
@@ -255,7 +255,7 @@ public class MenuScript : MonoBehaviour
     /// Lays out the location carousel so the selected location sits where the template is, then
     /// dims and shrinks the others and fills in price labels.
     /// </summary>
-    void MoveToWgichAndSelectAndScaleLocation()
+    void MoveToWhichAndSelectAndScaleLocation()
     {
         for (int i = 0; i <= CarouselLocation.Count - 1; i++)
         {
@@ -272,8 +272,8 @@ public class MenuScript : MonoBehaviour
             // Sliding every icon left by the selected index times the spacing centers the
             // selection; with index 2 and spacing 300, icon 2 moves from template+600 to
             // template+0.
-            var first = CarouselLocation[i].transform.position.x - DistForLocationCarusel * LocSelecter.WhichLocation;
-            CarouselLocation[i].transform.DOMoveX(first, TimeForStep);
+            var targetX = CarouselLocation[i].transform.position.x - DistForLocationCarusel * LocSelecter.WhichLocation;
+            CarouselLocation[i].transform.DOMoveX(targetX, TimeForStep);
             if (i != LocSelecter.WhichLocation)
             {
                 CarouselLocation[i].GetComponent<Image>().DOFade(0.5f, 0.5f);
@@ -308,7 +308,7 @@ public class MenuScript : MonoBehaviour
     /// Same layout pass for the character carousel; here only the selected icon keeps its Button
     /// enabled, and only when the character is still locked.
     /// </summary>
-    void MoveToWgichAndSelectAndScalePers()
+    void MoveToWhichAndSelectAndScalePers()
     {
         for (int i = 0; i <= CarouselPool.Count - 1; i++)
         {
@@ -320,8 +320,8 @@ public class MenuScript : MonoBehaviour
 
             for (int i = 0; i <= CarouselPool.Count - 1; i++)
             {
-                var first = CarouselPool[i].transform.position.x - DistForPersCarusel * PersCont.WhichPers;
-                CarouselPool[i].transform.DOMoveX(first, TimeForStep);
+                var targetX = CarouselPool[i].transform.position.x - DistForPersCarusel * PersCont.WhichPers;
+                CarouselPool[i].transform.DOMoveX(targetX, TimeForStep);
                 if (i != PersCont.WhichPers)
                 {
                     CarouselPool[i].GetComponent<Image>().DOFade(0.5f, 0.5f);
@@ -405,7 +405,7 @@ public class MenuScript : MonoBehaviour
         MainAnimator.SetBool("PBG", false);
 
         SwipeCarouselContr.SetActive(true);
-        MoveToWgichAndSelectAndScalePers();
+        MoveToWhichAndSelectAndScalePers();
 
         Debug.Log("SelectPers");
         MainAnimator.SetBool("LoseAct", false);
@@ -423,7 +423,7 @@ public class MenuScript : MonoBehaviour
         MainAnimator.SetBool("LSUp", true);
         MainAnimator.SetBool("MScUp", true);
 
-        MoveToWgichAndSelectAndScaleLocation();
+        MoveToWhichAndSelectAndScaleLocation();
 
         BacgroundMenu.enabled = true;
         MainAnimator.SetBool("PBG", false);
@@ -830,8 +830,8 @@ public class MenuScript : MonoBehaviour
                         // Each icon moves relative to where it is now, so a tap during a slide
                         // that is still running would land off grid; the time gate guards against
                         // this.
-                        var first = CarouselPool[i].transform.position.x + DistForPersCarusel;
-                        CarouselPool[i].transform.DOMoveX(first, TimeForStep);
+                        var targetX = CarouselPool[i].transform.position.x + DistForPersCarusel;
+                        CarouselPool[i].transform.DOMoveX(targetX, TimeForStep);
                         viewedPers--;
                         if (i != PersCont.WhichPers)
                         {
@@ -874,8 +874,8 @@ public class MenuScript : MonoBehaviour
 
                     for (int i = 0; i <= CarouselLocation.Count - 1; i++)
                     {
-                        var first = CarouselLocation[i].transform.position.x + DistForLocationCarusel;
-                        CarouselLocation[i].transform.DOMoveX(first, TimeForStep);
+                        var targetX = CarouselLocation[i].transform.position.x + DistForLocationCarusel;
+                        CarouselLocation[i].transform.DOMoveX(targetX, TimeForStep);
                         if (i != LocSelecter.WhichLocation)
                         {
                             CarouselLocation[i].GetComponent<Image>().DOFade(0.5f, 0.5f);
@@ -934,10 +934,10 @@ public class MenuScript : MonoBehaviour
 
                     for (int i = 0; i <= CarouselPool.Count - 1; i++)
                     {
-                        var first = CarouselPool[i].transform.position.x - DistForPersCarusel;
-                        CarouselPool[i].transform.DOMoveX(first, TimeForStep);
+                        var targetX = CarouselPool[i].transform.position.x - DistForPersCarusel;
+                        CarouselPool[i].transform.DOMoveX(targetX, TimeForStep);
                         viewedPers++;
-                        Debug.Log(CarouselPool[i].transform.position.x + " " + first);
+                        Debug.Log(CarouselPool[i].transform.position.x + " " + targetX);
                         if (i != PersCont.WhichPers)
                         {
                             CarouselPool[i].GetComponent<Image>().DOFade(0.5f, 0.5f);
@@ -980,10 +980,10 @@ public class MenuScript : MonoBehaviour
 
                     for (int i = 0; i <= CarouselLocation.Count - 1; i++)
                     {
-                        var first = CarouselLocation[i].transform.position.x - DistForLocationCarusel;
+                        var targetX = CarouselLocation[i].transform.position.x - DistForLocationCarusel;
                         // The duration is fixed at 0.2 here instead of TimeForStep, so changing
                         // TimeForStep leaves this slide's speed unchanged.
-                        CarouselLocation[i].transform.DOMoveX(first, 0.2f);
+                        CarouselLocation[i].transform.DOMoveX(targetX, 0.2f);
                         
                         if (i != LocSelecter.WhichLocation)
                         {

@@ -18,10 +18,10 @@ public class MobMover : MonoBehaviour
 
     public Transform target;
     private float timeForStep;
-    private Vector3 LocalPlayerStartPos;
+    private Vector3 LocalStartPos;
 
-    private Vector3 LocalPlayerTargetPos;
-    private Vector3 PlayerStartPosition;
+    private Vector3 TargetPosition;
+    private Vector3 StartPosition;
     private bool StopMove;
     public bool LeftWall;
     public bool RightWall;
@@ -35,8 +35,8 @@ public class MobMover : MonoBehaviour
     void Start()
     {
 
-        PlayerStartPosition = transform.position;
-        LocalPlayerTargetPos = transform.position;
+        StartPosition = transform.position;
+        TargetPosition = transform.position;
         // The first step can happen only after half a second of game time.
         timeForStep = 0.5f;
     }
@@ -89,13 +89,13 @@ public class MobMover : MonoBehaviour
             transform.rotation = target.transform.rotation;
 
             // Y stays at the start height, so each hop lands level.
-            LocalPlayerTargetPos = new Vector3(transform.position.x + StepX, PlayerStartPosition.y, transform.position.z + StepZ);
+            TargetPosition = new Vector3(transform.position.x + StepX, StartPosition.y, transform.position.z + StepZ);
 
 
 
 
             // MoveSpeed is the jump duration in seconds, so larger values hop slower.
-            transform.DOJump(LocalPlayerTargetPos, jumpHeight, 0, MoveSpeed, false);
+            transform.DOJump(TargetPosition, jumpHeight, 0, MoveSpeed, false);
 
             StopMove = true;
             SuondManager.Instance.PlayMobWalk();

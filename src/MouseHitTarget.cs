@@ -13,11 +13,11 @@ public class MouseHitTarget : MonoBehaviour
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit, Mathf.Infinity))
             {
-                foreach (Agent go in Agent.agents)
+                foreach (Agent agent in Agent.agents)
                 {
-                    if (go.selected)
+                    if (agent.selected)
                     {
-                        go.GoTo(hit.point);
+                        agent.GoTo(hit.point);
                     }
                 }
             }

@@ -12,7 +12,7 @@ public class ScoresController : MonoBehaviour
     public int TutorCoins = 10;
     public int TutorChest = 100;
     public float MyFloat;
-    private float _DELTA = 100;
+    private float delta = 100;
     public float ScoreSpeed = 0.1f;
     public Transform Player;
     public GameObject CoinInd;
@@ -26,9 +26,9 @@ public class ScoresController : MonoBehaviour
     // Update is called once per frame
     void FixedUpdate()
     {
-        // The shown score moves toward ScoresNow by _DELTA * ScoreSpeed per physics step; after a
+        // The shown score moves toward ScoresNow by delta * ScoreSpeed per physics step; after a
         // coin with defaults that is 10 * 0.1 = 1 point per step.
-        MyFloat = Mathf.MoveTowards(MyFloat, ScoresNow, _DELTA * ScoreSpeed);
+        MyFloat = Mathf.MoveTowards(MyFloat, ScoresNow, delta * ScoreSpeed);
         Scores.text = MyFloat + "";
         Max.text = PlayerPrefs.GetInt("Scores").ToString();
         Resuolt.text = MyFloat + "";
@@ -36,7 +36,7 @@ public class ScoresController : MonoBehaviour
 
     public void AddScoresWhenCoin()
     {
-        // Tutorial pickups add their own amounts, while the popup text and _DELTA use OneCoinIs.
+        // Tutorial pickups add their own amounts, while the popup text and delta use OneCoinIs.
         if (MenuScript.Instance.State == MenuScript.MenuState.Tutorial)
         {
             ScoresNow += TutorCoins;
@@ -54,7 +54,7 @@ public class ScoresController : MonoBehaviour
 
 
         GameObject Ind = Instantiate(CoinInd, Player.position, Quaternion.identity);
-        _DELTA = OneCoinIs;
+        delta = OneCoinIs;
         Ind.GetComponent<TextMesh>().text = OneCoinIs + "";
     }
     public void AddScoresWhenChest()
@@ -76,6 +76,6 @@ public class ScoresController : MonoBehaviour
         Ind.GetComponent<TextMesh>().text = OneChestIs + "";
         // With defaults a chest makes the counter climb 100 * 0.1 = 10 per step, catching up in
         // about 10 steps.
-        _DELTA = OneChestIs;
+        delta = OneChestIs;
     }
 }

@@ -14,7 +14,7 @@ public class SwipeCarousel : MonoBehaviour
     private float NowX;
     private float StartY;
     private float NowY;
-    private float testcheckX;
+    private float dragOffsetX;
     private bool Calculate;
     private GameObject starty;
     public GameObject TuochModule;
@@ -41,31 +41,31 @@ public class SwipeCarousel : MonoBehaviour
             // Menu clicks are blocked by a swipe and re-enabled 0.4 s after release.
             Invoke("CanClick", 0.4f);
             TuochModule.SetActive(true);
-            testcheckX = 0;
+            dragOffsetX = 0;
         }
         if (Input.GetMouseButton(0) && Calculate)
         {
             NowX = Input.mousePosition.x;
             NowY = Input.mousePosition.y;
             // A positive value means the pointer moved left since the press.
-            testcheckX = StartX - NowX;
+            dragOffsetX = StartX - NowX;
         }
-        if (testcheckX > Sensivity)
+        if (dragOffsetX > Sensivity)
         {
             MenuScr.OnRightSelecterMove();
             // Resetting here makes one drag trigger at most one step until the pointer moves
             // Sensivity further again.
-            testcheckX = 0;
+            dragOffsetX = 0;
             MenuScr.canClick = false;
             if (MenuScript.Instance.state == MenuScript.MenuState.LocationSelect || MenuScript.Instance.state == MenuScript.MenuState.PlayerSelect)
             {
                 TuochModule.SetActive(false);
             }
         }
-        if (testcheckX < -Sensivity)
+        if (dragOffsetX < -Sensivity)
         {
             MenuScr.OnLeftSelecterMove();
-            testcheckX = 0;
+            dragOffsetX = 0;
             MenuScr.canClick = false;
             if (MenuScript.Instance.state == MenuScript.MenuState.LocationSelect || MenuScript.Instance.state == MenuScript.MenuState.PlayerSelect)
             {

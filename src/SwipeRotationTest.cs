@@ -10,7 +10,7 @@ public class SwipeRotationTest : MonoBehaviour {
     public int StepLenght;
     public PlayerMover PlrMover;
     bool MoveXright, MoveXleft, MoveZforward, MoveZbackward;
-    Vector3 testcheck;
+    Vector3 dragOffset;
     float timeToBack;
     public float TimeToBack = 0.05f;
 
@@ -79,8 +79,8 @@ public class SwipeRotationTest : MonoBehaviour {
 
                 // Drag offset in Orient's local axes, e.g. Sensivity 0.5 and an x offset of 0.8
                 // gives a right move.
-                testcheck = Orient.transform.InverseTransformPoint(MainObject.transform.position);
-                if (testcheck.x > Sensivity && !MenuScript.Instance.MainAnimator.GetBool("pBack"))
+                dragOffset = Orient.transform.InverseTransformPoint(MainObject.transform.position);
+                if (dragOffset.x > Sensivity && !MenuScript.Instance.MainAnimator.GetBool("pBack"))
                 {
 
                     // Re-basing Orient at the pointer makes the next step need a fresh
@@ -94,7 +94,7 @@ public class SwipeRotationTest : MonoBehaviour {
 
                 }
 
-                if (testcheck.x < -Sensivity && !MenuScript.Instance.MainAnimator.GetBool("pBack"))
+                if (dragOffset.x < -Sensivity && !MenuScript.Instance.MainAnimator.GetBool("pBack"))
                 {
 
 
@@ -111,7 +111,7 @@ public class SwipeRotationTest : MonoBehaviour {
 
                 // The z checks run after the x checks, so a diagonal drag past both ends up
                 // forward or backward.
-                if (testcheck.z > Sensivity && !MenuScript.Instance.MainAnimator.GetBool("pBack"))
+                if (dragOffset.z > Sensivity && !MenuScript.Instance.MainAnimator.GetBool("pBack"))
                 {
 
 
@@ -124,7 +124,7 @@ public class SwipeRotationTest : MonoBehaviour {
 
                 }
 
-                if (testcheck.z < -Sensivity && !MenuScript.Instance.MainAnimator.GetBool("pBack"))
+                if (dragOffset.z < -Sensivity && !MenuScript.Instance.MainAnimator.GetBool("pBack"))
                 {
 
 

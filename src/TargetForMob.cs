@@ -15,7 +15,7 @@ public class TargetForMob : MonoBehaviour
     {
 
     }
-    void SetTarga(Transform ragga)
+    void SetTarget(Transform target)
     {
 
     }

@@ -26,12 +26,12 @@ public class TriggerController : MonoBehaviour {
     /// <summary>
     /// A collider has one tag, so at most one branch runs per contact.
     /// </summary>
-    private void OnTriggerEnter(Collider Stuff)
+    private void OnTriggerEnter(Collider other)
     {
 
 
 
-                    if (Stuff.tag == "Coin")
+                    if (other.tag == "Coin")
         {
             // Tutorial coins count only before FirstStart is saved and while saved Scores is below
             // 500.
@@ -45,11 +45,11 @@ public class TriggerController : MonoBehaviour {
             }
             Debug.Log("CoinCollided");
             SuondManager.Instance.PlayCoin();
-            Destroy(Stuff.gameObject);
+            Destroy(other.gameObject);
             CoinsPart.Play();
             
         }
-        if (Stuff.tag == "Tree")
+        if (other.tag == "Tree")
         {
             Debug.Log("TreeCollided");
             // The delay lets the tree effect and sounds start before Utonul sets timeScale to 0.
@@ -65,7 +65,7 @@ public class TriggerController : MonoBehaviour {
            
         }
         
-        if (Stuff.tag == "Chest")
+        if (other.tag == "Chest")
         {
             if (MenuScript.Instance.state == MenuScript.MenuState.Tutorial && PlayerPrefs.GetInt("FirstStart", 0) == 0 && PlayerPrefs.GetInt("Scores") < 500)
             {
@@ -81,7 +81,7 @@ public class TriggerController : MonoBehaviour {
             {
                 ScContr.AddScoresWhenChest();
             }
-            Destroy(Stuff.gameObject);
+            Destroy(other.gameObject);
             ChestPart.Play();
             MainAnim.SetBool("RUp", true);
             SuondManager.Instance.PlayChest();
@@ -92,7 +92,7 @@ public class TriggerController : MonoBehaviour {
 
 
         }
-        if (Stuff.tag == "Water")
+        if (other.tag == "Water")
         {
             Invoke("Utonul", 0.5f);
             // Spawned separately because this object is deactivated next; -90 on x points its z
@@ -106,7 +106,7 @@ public class TriggerController : MonoBehaviour {
             swRotTest.canMove = false;
 
         }
-        if (Stuff.tag == "Mob")
+        if (other.tag == "Mob")
         {
             MainAnim.SetBool("LoseAct",true);
             // Enemies freeze the game at once, with no delay.
